@@ -342,6 +342,28 @@ public class CarControl : MonoBehaviour
         yakindanGecPuan = true;
     }
 
+    //Carpisma surdukce yakin gecis parasi yok; Crash modunda her carpisma bir can goturur, kalkan varken gitmez
+    private void OnCollisionEnter(Collision collision)
+    {
+        carpma = true;
+
+        if (player && oyunBaslar && !kalkan && MenuController.timeAndCrash == "Crash" && (MenuController.modeSec == "Traffic" || MenuController.modeSec == "Free"))
+        {
+            kalanGuc--;
+            GameObject.Find("KalanCan").GetComponent<Text>().text = "" + kalanGuc;
+
+            if (kalanGuc <= 0)
+            {
+                GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>().GameOver();
+            }
+        }
+    }
+
+    private void OnCollisionExit(Collision collision)
+    {
+        carpma = false;
+    }
+
     public void RepairNow()
     {
         carControl.repairNow = true;

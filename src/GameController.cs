@@ -384,6 +384,18 @@ public class GameController : MonoBehaviour
 			{
 			this.Parking ();
 			}
+
+			// Zamanli Traffic/Free kosulari ve Drift: kalan zaman bitince oyun bir kez biter; devam edilince eklenen 90 sn'den yeniden sayar
+			if ((modeSec == "Drift" || (timeAndCrash == "Time" && (modeSec == "Traffic" || modeSec == "Free"))) && !trafficGameOver.activeSelf)
+			{
+				kalanZaman -= Time.deltaTime;
+
+				if (kalanZaman <= 0)
+				{
+					kalanZaman = 0;
+					GameOver();
+				}
+			}
 		}
 
 

@@ -106,15 +106,19 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void NearMissPaysOnceACooldown()
+    public void NearMissPaysOnceACooldownAndNotWhileColliding()
     {
         Do("menu Traffic Time 0 0", "run 0.1");
         Vector3 p = GameObject.FindGameObjectWithTag("Player").transform.position;
-        string output = Do($"move TrafficCar {p.x + 2.5f} 0 {p.z + 0.5f}", "velocity Player 0 0 25", "run 0.5");
+        Do($"move TrafficCar {p.x + 2.5f} 0 {p.z + 0.5f}", "velocity Player 0 0 25", "run 0.5");
         Assert.Equal(100f, Game.yakinGecmePara);
         Assert.Equal("$100", Engine.Objects.Single(g => g.name == "CombatText(Clone)").GetComponent<Text>().text);
         Do("run 0.2");
         Assert.Equal(200f, Game.yakinGecmePara);
+        Do("hit Player TrafficCar", "run 1");
+        Assert.Equal(200f, Game.yakinGecmePara);
+        Do("part Player TrafficCar", "run 0.1");
+        Assert.Equal(300f, Game.yakinGecmePara);
     }
 
     [Fact]
