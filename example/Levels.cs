@@ -118,8 +118,9 @@ public static class Levels
         Make("UretmeNoktasi", level.transform, new Vector3(100, 0, -200));
         for (int i = 0; i < 4; i++)
         {
-            GameObject marker = Make("ParkGiris" + i, level.transform, new Vector3(100 + (i % 2) * 2, 0, -200 + i / 2 * 4), typeof(Collider));
+            GameObject marker = Make("ParkGiris" + i, level.transform, new Vector3(100 + (i % 2) * 2, 0, -200 + i / 2 * 4), typeof(Collider), typeof(ParkGiris));
             marker.GetComponent<Collider>().isTrigger = true;
+            marker.GetComponent<ParkGiris>().numara = i;
         }
         return level;
     }
