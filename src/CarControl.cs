@@ -47,10 +47,10 @@ public class CarControl : MonoBehaviour
     public int wideRayLength = 3;
     void Awake()
     {
+        carControl = GetComponent<RCCCarControllerV2>();
         //Aracin Controllerlarini acmadim eger benim aracim ise ders mobil yada bilgisayar akailiyo1 bu sekilde bakiyoruz 
         if (player)
         {
-            carControl = GetComponent<RCCCarControllerV2>();
             rpm = GameObject.Find("RPM").GetComponent<Image>();
             rpm1 = GameObject.Find("RPM1").GetComponent<Image>();
             kmh = GameObject.Find("KMH").GetComponent<Text>();
@@ -104,13 +104,14 @@ public class CarControl : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        if (MenuController.modeSec == "Free" || MenuController.modeSec == "Traffic")
+        // The speed texts are looked up only for the player's car.
+        if (player && (MenuController.modeSec == "Free" || MenuController.modeSec == "Traffic"))
         { // Trafic modundaki en yüksek Hız için aradım gösterim için 
             // Hidden until speed passes the threshold in ArabaHiz.
             highSpeedText.enabled = false;
             highSpeedSoreText.enabled = false;
         }
-        else if (MenuController.modeSec == "Drift")
+        else if (player && MenuController.modeSec == "Drift")
         {
             highSpeedText.enabled = false;
             highSpeedSoreText.enabled = false;

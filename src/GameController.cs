@@ -698,7 +698,7 @@ public class GameController : MonoBehaviour
 
 		if (score > ObscuredPrefs.GetFloat ("BestScoreDrift") && modeSec == "Drift") {
 			
-			finishScoreText.text = "Best Score";
+			finishScoreText2.text = "Best Score";
 			ObscuredPrefs.SetFloat ("BestScoreDrift", score);
 		}
 
@@ -944,7 +944,7 @@ public class GameController : MonoBehaviour
 								yildiz[1].enabled = false;
 								yildiz[2].enabled = false;
 
-								parkingYildizSayisi[MenuController.parkingLevel] = 1;
+								parkingYildizSayisi[MenuController.parkingLevel] = 0;
 							}
 
 							ObscuredPrefs.SetInt ("ParkingYildiz" + MenuController.parkingLevel.ToString (), parkingYildizSayisi[MenuController.parkingLevel]);

@@ -244,4 +244,18 @@ public class JobTests : GameTest
         Assert.Equal(Color.blue, paint.material.GetColor("_BaseColor"));
         Assert.Equal(default(Color), paint.sharedMaterial.GetColor("_BaseColor"));
     }
+
+    [Fact]
+    public void TrafficCarsBrakeLightFollowsItsBrakeAndItsSideSensorLogsObstacles()
+    {
+        string output = Do("menu Traffic Crash 0 0", "run 0.1", "set TrafficCar RCCCarControllerV2.brakeInput 1", "run 0.1", "get TrafficCar CarControl.frenIsik");
+        Assert.Contains("TrafficCar CarControl.frenIsik: _Intensity 1", output);
+        Assert.DoesNotContain("Exception", output);
+        Assert.DoesNotContain("Şuan Giren", output);
+        Do("set TrafficCar RCCCarControllerV2.reversing True", "set TrafficCar RCCCarControllerV2.brakeInput 0", "run 0.1");
+        Assert.Equal(1f, GameObject.Find("TrafficCar").GetComponent<CarControl>().frenIsik.GetFloat("_Intensity"));
+
+        Assert.Contains("log: Şuan Giren: AAAAAAAAA", Do("move Player 5.7 0 508.2", "run 0.1"));
+        Assert.Contains("log: Şuan Giren: BBBBBBBBBBB", Do("move Player -5.7 0 508.2", "run 0.1"));
+    }
 }

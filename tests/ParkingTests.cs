@@ -48,4 +48,16 @@ public class ParkingTests : GameTest
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(0, PlayerPrefs.GetInt("ParkingAc"));
     }
+
+    [Fact]
+    public void ParkFinishedWithUnderOneAndAHalfSecondsLeftSavesNoStars()
+    {
+        PlayerPrefs.SetInt("ParkingYildiz2", 3);
+        Do("menu Parking Time 0 2", "run 19.5");
+        Do(EnterAll);
+        Do("run 2.1");
+        Assert.True(Game.parkFinishMenu.activeSelf);
+        Assert.DoesNotContain(Game.yildiz, s => s.enabled);
+        Assert.Equal(0, PlayerPrefs.GetInt("ParkingYildiz2"));
+    }
 }

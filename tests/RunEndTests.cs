@@ -36,6 +36,7 @@ public class RunEndTests : GameTest
         Do("run 0.2");
         Assert.True(Game.driftGameOver.activeSelf && !Game.trafficFreeGameOver.activeSelf);
         Assert.Equal(Game.score, PlayerPrefs.GetFloat("BestScoreDrift"));
+        Assert.Equal("Best Score", Game.finishScoreText2.text);
 
         Do("click GameController OyunaKaldiginYerdenDevam", "run 3");
         Assert.False(Game.driftGameOver.activeSelf);
