@@ -53,7 +53,7 @@ public class StandaloneTests : GameTest
 
         Do("run 0.5");
         Assert.InRange(text.transform.position.y, 525, 535);
-        Assert.Equal(1f, text.GetComponent<Text>().color.r);
+        Assert.Equal(0f, text.GetComponent<Text>().color.g);
         Assert.InRange(text.GetComponent<Text>().color.a, 0.4f, 0.6f);
         Do("run 0.6");
         Assert.True(text == null);
