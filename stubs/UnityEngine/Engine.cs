@@ -48,7 +48,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = seconds * Time.timeScale;
             foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
-                if (Runs(b) && !b.started)
+                if (Runs(b))
                 {
                     b.started = true;
                     Call(b, "Start", null);
