@@ -156,7 +156,7 @@ public class GameController : MonoBehaviour
 			// writes it back so other scripts see the same mode.
 			if (modeSec == null) {
 				modeSec = "Traffic";
-				MenuController.modeSec = (string)modeSec;
+				MenuController.modeSec = modeSec;
 			}
 
 			if (modeSec == "Free")
@@ -626,8 +626,8 @@ public class GameController : MonoBehaviour
 		if (modeSec == "Traffic" || modeSec == "Free") {
 
 		driftScore.text = string.Empty + (int)(driftPara / 3);
-		totalDistanceScore.text = string.Empty + System.Math.Round ((double)timePara, 2);
-		kmhScore.text = string.Empty + System.Math.Round ((double)yuksekHizPara, 2);
+		totalDistanceScore.text = string.Empty + System.Math.Round (timePara, 2);
+		kmhScore.text = string.Empty + System.Math.Round (yuksekHizPara, 2);
 		closeOvertakesScore.text = string.Empty + yakinGecmePara / 100;
 
 		driftMoney.text = string.Empty + (int)(driftPara);
@@ -671,7 +671,7 @@ public class GameController : MonoBehaviour
 		}
 
 
-		(GameObject.FindGameObjectWithTag("Player").GetComponent<CarControl>() as CarControl).oyunBaslar = false;
+		GameObject.FindGameObjectWithTag("Player").GetComponent<CarControl>().oyunBaslar = false;
 
 		if (modeSec == "Traffic" || modeSec == "Free") {
 
@@ -685,8 +685,8 @@ public class GameController : MonoBehaviour
 		else if (modeSec == "Drift") {
 
 		driftScore2.text = string.Empty + (int)(driftPara/2);
-		totalDistanceScore2.text = string.Empty + System.Math.Round ((double)timePara, 2);
-		kmhScore2.text = string.Empty + System.Math.Round ((double)yuksekHizPara, 2);
+		totalDistanceScore2.text = string.Empty + System.Math.Round (timePara, 2);
+		kmhScore2.text = string.Empty + System.Math.Round (yuksekHizPara, 2);
 
 		driftMoney2.text = string.Empty + (int)(driftPara);
 		totalDistanceMoney2.text = string.Empty + (int)(timePara *2);
@@ -702,7 +702,7 @@ public class GameController : MonoBehaviour
 			ObscuredPrefs.SetFloat ("BestScoreDrift", score);
 		}
 
-		(GameObject.FindGameObjectWithTag("Player").GetComponent<CarControl>() as CarControl).oyunBaslar = false;
+		GameObject.FindGameObjectWithTag("Player").GetComponent<CarControl>().oyunBaslar = false;
 
 		ObscuredPrefs.SetFloat ("ToplamPara", ObscuredPrefs.GetFloat("ToplamPara") + (driftPara+(timePara*2)+(yuksekHizPara*5)+yakinGecmePara));
 		}
@@ -1122,11 +1122,11 @@ public class GameController : MonoBehaviour
 
 		if (ObscuredPrefs.GetInt ("Kilometre") == 0) 
 		{
-			(GameObject.Find ("KmhDegisText").GetComponent<Text>() as Text).text = "KM/H";
+			GameObject.Find ("KmhDegisText").GetComponent<Text>().text = "KM/H";
 		}
 		else if (ObscuredPrefs.GetInt ("Kilometre") == 1) 
 		{
-			(GameObject.Find ("KmhDegisText").GetComponent<Text>() as Text).text = "MP/H";
+			GameObject.Find ("KmhDegisText").GetComponent<Text>().text = "MP/H";
 		}
 
 		// Parking returns before the quality label is set, so its pause menu does not need a
@@ -1138,11 +1138,11 @@ public class GameController : MonoBehaviour
 		qualityScore = ObscuredPrefs.GetInt("QualityScore");
 
 		if (qualityScore == 1) {
-			(GameObject.Find ("QualityText").GetComponent<Text> () as Text).text = "Low";
+			GameObject.Find ("QualityText").GetComponent<Text> ().text = "Low";
 		} else if (qualityScore == 2) {
-			(GameObject.Find ("QualityText").GetComponent<Text> () as Text).text = "Medium";
+			GameObject.Find ("QualityText").GetComponent<Text> ().text = "Medium";
 		} else if (qualityScore == 0) {
-			(GameObject.Find ("QualityText").GetComponent<Text> () as Text).text = "High";
+			GameObject.Find ("QualityText").GetComponent<Text> ().text = "High";
 		}
 	}
 
@@ -1254,17 +1254,17 @@ public class GameController : MonoBehaviour
 			 
 			QualitySettings.currentLevel = QualityLevel.Simple;
 			qualityScore = 1;
-			(GameObject.Find ("QualityText").GetComponent<Text> () as Text).text = "Low";
+			GameObject.Find ("QualityText").GetComponent<Text> ().text = "Low";
 		} else if (qualityScore == 1) {
 		
 			QualitySettings.currentLevel = QualityLevel.Good;
 			qualityScore = 2;
-			(GameObject.Find ("QualityText").GetComponent<Text> () as Text).text = "Medium";
+			GameObject.Find ("QualityText").GetComponent<Text> ().text = "Medium";
 		} else if (qualityScore == 2) {
 		
 			QualitySettings.currentLevel = QualityLevel.Fantastic;
 			qualityScore = 0;
-			(GameObject.Find ("QualityText").GetComponent<Text> () as Text).text = "High";
+			GameObject.Find ("QualityText").GetComponent<Text> ().text = "High";
 		}
 
 
