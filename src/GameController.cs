@@ -18,7 +18,7 @@ public class GameController : MonoBehaviour
 
  		public Transform[] cars;			// normal araclar
 		public Transform[] driftCars;   	// drift araclari
-		Transform driftcar;   				// secilen araba
+		Transform secilenAraba;			// secilen araba
 
 		public Transform[] arabaUretmeNoktasi;	//arabanýn ilk baslayacagi pozisyon
 
@@ -163,20 +163,20 @@ public class GameController : MonoBehaviour
 			{
 				// Free spawns from points 0 to 7; the other modes use only 0 to 4, so
 				// arabaUretmeNoktasi must hold at least 8 entries.
-				int arabaUretilmeNoktasSecment = Random.Range(0, 8);
-				driftcar = Instantiate(cars[MenuController.carNumber], arabaUretmeNoktasi[arabaUretilmeNoktasSecment].position, arabaUretmeNoktasi[arabaUretilmeNoktasSecment].rotation) as Transform;
+				int secilenNokta = Random.Range(0, 8);
+				secilenAraba = Instantiate(cars[MenuController.carNumber], arabaUretmeNoktasi[secilenNokta].position, arabaUretmeNoktasi[secilenNokta].rotation) as Transform;
 				trafficAcilis.SetActive(false);
 			}
 			else if (modeSec == "Traffic")
 			{
-				int arabaUretilmeNoktasSecment = Random.Range(0, 5);
-				driftcar = Instantiate(cars[MenuController.carNumber], arabaUretmeNoktasi[arabaUretilmeNoktasSecment].position, arabaUretmeNoktasi[arabaUretilmeNoktasSecment].rotation) as Transform;
+				int secilenNokta = Random.Range(0, 5);
+				secilenAraba = Instantiate(cars[MenuController.carNumber], arabaUretmeNoktasi[secilenNokta].position, arabaUretmeNoktasi[secilenNokta].rotation) as Transform;
 				trafficAcilis.SetActive(true);
 			}
 			else if (modeSec == "Drift")
 			{
-				int arabaUretilmeNoktasSecment = Random.Range(0, 5);
-				driftcar = Instantiate(driftCars[MenuController.carNumber], arabaUretmeNoktasi[arabaUretilmeNoktasSecment].position, arabaUretmeNoktasi[arabaUretilmeNoktasSecment].rotation) as Transform;
+				int secilenNokta = Random.Range(0, 5);
+				secilenAraba = Instantiate(driftCars[MenuController.carNumber], arabaUretmeNoktasi[secilenNokta].position, arabaUretmeNoktasi[secilenNokta].rotation) as Transform;
 				trafficAcilis.SetActive(false);
 			}
 			else if (modeSec == "Career")
@@ -347,7 +347,7 @@ public class GameController : MonoBehaviour
 				timePara += Time.deltaTime;
 				// Sideways slip is the velocity component along the car's right axis, independent
 				// of forward speed.
-				float sidewaysSlipFree = Mathf.Abs (Vector3.Dot (driftcar.gameObject.GetComponent<Rigidbody> ().velocity, driftcar.right));
+				float sidewaysSlipFree = Mathf.Abs (Vector3.Dot (secilenAraba.gameObject.GetComponent<Rigidbody> ().velocity, secilenAraba.right));
 
 
 				if (sidewaysSlipFree > 3 && !trafficFreeGameOver.activeSelf) {
@@ -368,7 +368,7 @@ public class GameController : MonoBehaviour
 				}
 
 			timePara += Time.deltaTime;
-			float sidewaysSlipDrift = Mathf.Abs (Vector3.Dot (driftcar.gameObject.GetComponent<Rigidbody> ().velocity, driftcar.right));
+			float sidewaysSlipDrift = Mathf.Abs (Vector3.Dot (secilenAraba.gameObject.GetComponent<Rigidbody> ().velocity, secilenAraba.right));
 
 
 			if (sidewaysSlipDrift > 3.5f && !driftGameOver.activeSelf) {
