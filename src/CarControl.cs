@@ -27,8 +27,8 @@ public class CarControl : MonoBehaviour
     private Text vites;
     private Text kmhMphGosterge;
     private Text highSpeedText;
-    private Text highSpeedSoreText;
-    private Text maksimukSpeedText;
+    private Text highSpeedScoreText;
+    private Text maksimumSpeedText;
 
     public bool oyunBaslar;
     public Material frenIsik;
@@ -62,8 +62,8 @@ public class CarControl : MonoBehaviour
             if (MenuController.modeSec == "Traffic" || MenuController.modeSec == "Free")
             {
                 highSpeedText = GameObject.Find("HighSpeedText").GetComponent<Text>(); // Trafic modundaki en yüksek Hız için aradım gösterim için 
-                highSpeedSoreText = GameObject.Find("HighSpeedScore").GetComponent<Text>(); //hız koruyunca artih gösterme için aradım
-                maksimukSpeedText = GameObject.Find("MaksimumSpeedText").GetComponent<Text>();
+                highSpeedScoreText = GameObject.Find("HighSpeedScore").GetComponent<Text>(); //hız koruyunca artih gösterme için aradım
+                maksimumSpeedText = GameObject.Find("MaksimumSpeedText").GetComponent<Text>();
 
             }
             else if (MenuController.modeSec == "Career")
@@ -77,8 +77,8 @@ public class CarControl : MonoBehaviour
             else if (MenuController.modeSec == "Drift")
             {
                 highSpeedText = GameObject.Find("HighSpeedText").GetComponent<Text>(); // Trafic modundaki en yüksek Hız için aradım gösterim için 
-                highSpeedSoreText = GameObject.Find("HighSpeedScore").GetComponent<Text>(); //hız koruyunca artih gösterme için aradım
-                maksimukSpeedText = GameObject.Find("MaksimumSpeedText").GetComponent<Text>();
+                highSpeedScoreText = GameObject.Find("HighSpeedScore").GetComponent<Text>(); //hız koruyunca artih gösterme için aradım
+                maksimumSpeedText = GameObject.Find("MaksimumSpeedText").GetComponent<Text>();
             }
 
 
@@ -109,12 +109,12 @@ public class CarControl : MonoBehaviour
         { // Trafic modundaki en yüksek Hız için aradım gösterim için 
             // Hidden until speed passes the threshold in ArabaHiz.
             highSpeedText.enabled = false;
-            highSpeedSoreText.enabled = false;
+            highSpeedScoreText.enabled = false;
         }
         else if (player && MenuController.modeSec == "Drift")
         {
             highSpeedText.enabled = false;
-            highSpeedSoreText.enabled = false;
+            highSpeedScoreText.enabled = false;
         }
 
         if (carControl.mobileController) // Mobil için yapilan kumandanin fren dongme kullan dongme seçimi örn eger fren yolurms fren çalisir
@@ -194,12 +194,12 @@ public class CarControl : MonoBehaviour
             {
 
                 ObscuredPrefs.SetFloat("MaxSpeed", carControl.speed);
-                maksimukSpeedText.gameObject.SetActive(true);
+                maksimumSpeedText.gameObject.SetActive(true);
 
             }
             else
             {
-                maksimukSpeedText.gameObject.SetActive(false);
+                maksimumSpeedText.gameObject.SetActive(false);
             }
             //trafic modunda hizi koruyunca parasi artiyo
 
@@ -207,9 +207,9 @@ public class CarControl : MonoBehaviour
             {
 
                 highSpeedText.enabled = true;
-                highSpeedSoreText.enabled = true;
+                highSpeedScoreText.enabled = true;
                 highSpeed += Time.deltaTime;
-                highSpeedSoreText.text = "" + Math.Round(highSpeed, 2);
+                highSpeedScoreText.text = "" + Math.Round(highSpeed, 2);
 
 
 
@@ -220,7 +220,7 @@ public class CarControl : MonoBehaviour
                     GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>().yuksekHizPara += highSpeed;
                     highSpeed = 0;
                     highSpeedText.enabled = false;
-                    highSpeedSoreText.enabled = false;
+                    highSpeedScoreText.enabled = false;
                 }
 
 
@@ -229,9 +229,9 @@ public class CarControl : MonoBehaviour
             {
 
                 highSpeedText.enabled = true;
-                highSpeedSoreText.enabled = true;
+                highSpeedScoreText.enabled = true;
                 highSpeed += Time.deltaTime;
-                highSpeedSoreText.text = "" + Math.Round(highSpeed, 2);
+                highSpeedScoreText.text = "" + Math.Round(highSpeed, 2);
 
 
 
@@ -242,7 +242,7 @@ public class CarControl : MonoBehaviour
                     GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>().yuksekHizPara += highSpeed;
                     highSpeed = 0;
                     highSpeedText.enabled = false;
-                    highSpeedSoreText.enabled = false;
+                    highSpeedScoreText.enabled = false;
                 }
 
 
@@ -254,7 +254,7 @@ public class CarControl : MonoBehaviour
                 GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>().yuksekHizPara += highSpeed;
                 highSpeed = 0;
                 highSpeedText.enabled = false;
-                highSpeedSoreText.enabled = false;
+                highSpeedScoreText.enabled = false;
 
             }
         }
