@@ -322,7 +322,7 @@ public class CarControl : MonoBehaviour
         // 0 is left/right buttons, 1 is tilt, 2 is the on-screen wheel plus the keyboard axis.
         if (oynamaSekli == 0)
         {
-            carControl.steerInput = sag.input + -sol.input;
+            carControl.steerInput = sag.input - sol.input;
         }
         else if (oynamaSekli == 1)
         {
@@ -398,13 +398,13 @@ public class CarControl : MonoBehaviour
         {
             kilometre = 1; //mil degeri
             GameObject.Find("KmhDegisText").GetComponent<Text>().text = "MP/H";
-            kmhMphGosterge.GetComponent<Text>().text = "MP/H";
+            kmhMphGosterge.text = "MP/H";
         }
         else if (kilometre == 1)
         {
             kilometre = 0; //km degeri
             GameObject.Find("KmhDegisText").GetComponent<Text>().text = "KM/H";
-            kmhMphGosterge.GetComponent<Text>().text = "KM/H";
+            kmhMphGosterge.text = "KM/H";
         }
 
         ObscuredPrefs.SetInt("Kilometre", kilometre);
