@@ -31,22 +31,21 @@ public class CizikCikarma : MonoBehaviour
 
     void FixedRaycasts()
     {
-        // Despite its name this holds the forward direction; the ray origin is pos.
-        Vector3 sensorStartPos = transform.TransformDirection(new Vector3(0, 0, 1));
-        Vector3 pos = new Vector3(transform.localPosition.x, carController.FrontLeftWheelCollider.transform.position.y, transform.localPosition.z);
+        Vector3 fwd = transform.TransformDirection(new Vector3(0, 0, 1));
+        Vector3 sensorStartPos = new Vector3(transform.localPosition.x, carController.FrontLeftWheelCollider.transform.position.y, transform.localPosition.z);
 
         // White rays show full length every frame and are redrawn red on a hit.
-        Debug.DrawRay(pos, Quaternion.AngleAxis(35, transform.up) * sensorStartPos * wideRayLength, Color.white);
-        Debug.DrawRay(pos, Quaternion.AngleAxis(-35, transform.up) * sensorStartPos * wideRayLength, Color.white);
+        Debug.DrawRay(sensorStartPos, Quaternion.AngleAxis(35, transform.up) * fwd * wideRayLength, Color.white);
+        Debug.DrawRay(sensorStartPos, Quaternion.AngleAxis(-35, transform.up) * fwd * wideRayLength, Color.white);
 
         RaycastHit hit;
 
 
 
         // Hits on triggers and on this car's own hierarchy are ignored.
-        if (Physics.Raycast(pos, Quaternion.AngleAxis(35, transform.up) * sensorStartPos, out hit, wideRayLength, obstacleLayers) && !hit.collider.isTrigger && hit.transform.root != transform)
+        if (Physics.Raycast(sensorStartPos, Quaternion.AngleAxis(35, transform.up) * fwd, out hit, wideRayLength, obstacleLayers) && !hit.collider.isTrigger && hit.transform.root != transform)
         {
-            Debug.DrawRay(pos, Quaternion.AngleAxis(35, transform.up) * sensorStartPos * wideRayLength, Color.red);
+            Debug.DrawRay(sensorStartPos, Quaternion.AngleAxis(35, transform.up) * fwd * wideRayLength, Color.red);
             Debug.Log("Şuan Giren: AAAAAAAAA");
 
 
@@ -55,9 +54,9 @@ public class CizikCikarma : MonoBehaviour
 
 
 
-        if (Physics.Raycast(pos, Quaternion.AngleAxis(-35, transform.up) * sensorStartPos, out hit, wideRayLength, obstacleLayers) && !hit.collider.isTrigger && hit.transform.root != transform)
+        if (Physics.Raycast(sensorStartPos, Quaternion.AngleAxis(-35, transform.up) * fwd, out hit, wideRayLength, obstacleLayers) && !hit.collider.isTrigger && hit.transform.root != transform)
         {
-            Debug.DrawRay(pos, Quaternion.AngleAxis(-35, transform.up) * sensorStartPos * wideRayLength, Color.red);
+            Debug.DrawRay(sensorStartPos, Quaternion.AngleAxis(-35, transform.up) * fwd * wideRayLength, Color.red);
             Debug.Log("Şuan Giren: BBBBBBBBBBB");
 
 
